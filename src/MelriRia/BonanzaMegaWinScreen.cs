@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Holoville.HOTween;
-using MiniJSON;
 
 namespace MelriRia
 {

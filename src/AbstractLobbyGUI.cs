@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class AbstractLobbyGUI : MonoBehaviour
+{
+	public abstract void setBalance(long balance);
+}

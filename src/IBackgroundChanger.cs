@@ -1,0 +1,5 @@
+public interface IBackgroundChanger
+{
+	void ChangeBackground();
+	void RestoreBackground();
+}

@@ -1,0 +1,5 @@
+public interface IBigWinScreen
+{
+	void Construct(BIG_WIN_TYPE bigWinType, float winAmount, string resourceRequestTag);
+	void Show(System.Action onScreenClose);
+}

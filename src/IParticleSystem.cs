@@ -1,0 +1,4 @@
+public interface IParticleSystem
+{
+	void Stop();
+}

@@ -1,0 +1,4 @@
+public interface IPlayer
+{
+	string getPlayerId();
+}

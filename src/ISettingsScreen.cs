@@ -1,0 +1,6 @@
+public interface ISettingsScreen
+{
+	void Construct(string resourceRequestTag, string device_id, IPlayer player);
+	System.Action OnCloseAction { set; }
+	event MelriRia.SettingsScreen.MoreCoinsPressed onMoreCoins;
+}

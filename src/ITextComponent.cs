@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface ITextComponent
+{
+	string text { get; set; }
+	Transform transform { get; }
+}

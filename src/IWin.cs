@@ -1,0 +1,5 @@
+public interface IWin
+{
+	WIN_TYPE getWinType();
+	long getWinAmount();
+}

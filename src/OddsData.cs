@@ -1,0 +1,6 @@
+public class OddsData
+{
+	public enum SYMBOLS
+	{
+	}
+}

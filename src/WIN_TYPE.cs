@@ -1,0 +1,8 @@
+public enum WIN_TYPE
+{
+	BIG_WIN,
+	BONUS,
+	FLYING_SACK,
+	LEVEL_UP,
+	LINE
+}
