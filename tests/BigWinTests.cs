@@ -3,14 +3,12 @@ using System.Linq;
 using MelriRia;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class BigWinTests : GameTest
 {
-    private readonly AudioClip spinClip = new AudioClip();
-
     public BigWinTests()
     {
-        Host.PutResource("Sounds/spin", spinClip);
         SoundManager.sharedManager().playSpinSound();
     }
 
@@ -19,30 +17,10 @@ public class BigWinTests : GameTest
         return SoundManager.sharedManager().GetComponentsInChildren<AudioSource>().Last(s => s.clip == clip);
     }
 
-    // Builds a big-win prefab the way the engine loads it: inactive, its fields set, then active.
-    private static T Build<T>(Action<T> set) where T : MonoBehaviour
-    {
-        GameObject root = Make("WinScreen", null, false);
-        T screen = root.AddComponent<T>();
-        set(screen);
-        root.SetActive(true);
-        return screen;
-    }
-
     [Fact]
     public void BigWinRollsTheAmountUpAndClosesOnTheSecondTapAfterASkip()
     {
-        AudioClip counter = new AudioClip();
-        Host.PutResource("Bonanza/Sounds/win_counter", counter);
-        BonanzaBigWinScreen screen = Build<BonanzaBigWinScreen>(s =>
-        {
-            s.m_CloseButton = Add<tk2dUIItem>("close", s.gameObject);
-            s.m_Title = Make("title", s.gameObject);
-            s.m_Title.transform.localPosition = new Vector3(0, -600, 0);
-            s.m_Amount = Add<TMPro.TextMeshPro>("amount", s.gameObject).gameObject;
-            s.m_Amount.transform.localPosition = new Vector3(0, -500, 0);
-            s.fallingCoinsEffect = Make("coins", s.gameObject);
-        });
+        BonanzaBigWinScreen screen = Object.Instantiate(Prefabs.BigWin).GetComponent<BonanzaBigWinScreen>();
         GameObject coins = screen.fallingCoinsEffect;
         TMPro.TextMeshPro amount = screen.m_Amount.GetComponent<TMPro.TextMeshPro>();
         int closed = 0;
@@ -51,8 +29,8 @@ public class BigWinTests : GameTest
         bigWin.Show(() => closed++);
 
         Host.Step();
-        Assert.False(Playing(spinClip).isPlaying);
-        Assert.True(Playing(counter).isPlaying && Playing(counter).loop);
+        Assert.False(Playing(Prefabs.spinSound).isPlaying);
+        Assert.True(Playing(Prefabs.winCounterSound).isPlaying && Playing(Prefabs.winCounterSound).loop);
         Assert.Equal("0", amount.text);
 
         Host.Play(1.2f);
@@ -61,7 +39,7 @@ public class BigWinTests : GameTest
         Assert.Equal(100, screen.m_Amount.transform.localPosition.y, 0);
 
         screen.m_CloseButton.Press();
-        Assert.False(Playing(counter).isPlaying);
+        Assert.False(Playing(Prefabs.winCounterSound).isPlaying);
         Assert.Equal("25,000", amount.text);
         Assert.Equal(100, screen.m_Amount.transform.localPosition.y);
         float smallest = 1, largest = 0;
@@ -77,7 +55,7 @@ public class BigWinTests : GameTest
 
         screen.m_CloseButton.Press();
         Host.Step();
-        Assert.True(Playing(spinClip).isPlaying);
+        Assert.True(Playing(Prefabs.spinSound).isPlaying);
         Assert.True(coins == null && screen == null);
         Assert.Equal(1, closed);
     }
@@ -85,17 +63,7 @@ public class BigWinTests : GameTest
     [Fact]
     public void MegaWinScalesInThenCountsAndASkipEndsItAll()
     {
-        AudioClip fire = new AudioClip();
-        Host.PutResource("FireSoundClip", fire);
-        BonanzaMegaWinScreen screen = Build<BonanzaMegaWinScreen>(s =>
-        {
-            s.m_CloseButton = Add<tk2dUIItem>("close", s.gameObject);
-            s.m_Title = Make("title", s.gameObject);
-            s.m_Title.transform.localScale = new Vector3(0, 0, 0);
-            s.m_Amount = Add<TMPro.TextMeshPro>("amount", s.gameObject).gameObject;
-            s.m_Amount.transform.localScale = new Vector3(0, 0, 0);
-            s.fireEffect = Make("fire", s.gameObject);
-        });
+        BonanzaMegaWinScreen screen = Object.Instantiate(Prefabs.MegaWin).GetComponent<BonanzaMegaWinScreen>();
         GameObject fireEffect = screen.fireEffect;
         TMPro.TextMeshPro amount = screen.m_Amount.GetComponent<TMPro.TextMeshPro>();
         int closed = 0;
@@ -104,7 +72,7 @@ public class BigWinTests : GameTest
         megaWin.Show(() => closed++);
 
         Host.Play(1);
-        Assert.True(Playing(fire).isPlaying && Playing(fire).loop);
+        Assert.True(Playing(Prefabs.fireSound).isPlaying && Playing(Prefabs.fireSound).loop);
         Assert.InRange(screen.m_Title.transform.localScale.x, 0.4f, 0.6f);
         Assert.Equal(0, screen.m_Amount.transform.localScale.x);
 
@@ -114,14 +82,14 @@ public class BigWinTests : GameTest
         Assert.InRange(float.Parse(amount.text, System.Globalization.CultureInfo.InvariantCulture), 100000, 250000);
 
         screen.m_CloseButton.Press();
-        Assert.False(Playing(fire).isPlaying);
+        Assert.False(Playing(Prefabs.fireSound).isPlaying);
         Assert.Equal(1, screen.m_Amount.transform.localScale.x);
         Assert.Equal("1,000,000", amount.text);
         Assert.Equal(0, closed);
 
         screen.m_CloseButton.Press();
         Host.Step();
-        Assert.True(Playing(spinClip).isPlaying);
+        Assert.True(Playing(Prefabs.spinSound).isPlaying);
         Assert.True(fireEffect == null && screen == null);
         Assert.Equal(1, closed);
     }

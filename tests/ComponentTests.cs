@@ -2,6 +2,7 @@ using System.Linq;
 using MelriRia;
 using UnityEngine;
 using Xunit;
+using static Prefabs;
 
 public class ComponentTests : GameTest
 {

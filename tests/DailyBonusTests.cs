@@ -2,26 +2,14 @@ using System.Linq;
 using MelriRia;
 using UnityEngine;
 using Xunit;
+using static Prefabs;
+using Object = UnityEngine.Object;
 
 public class DailyBonusTests : GameTest
 {
     private static BonanzaDailyBonus Build()
     {
-        GameObject root = Make("DailyBonus", null, false);
-        BonanzaDailyBonus bonus = root.AddComponent<BonanzaDailyBonus>();
-        bonus.grayFriend = "friend_gray";
-        bonus.blueFriend = "friend_blue";
-        bonus.collectButton = Add<tk2dUIItem>("collect", root);
-        bonus.inviteButton = Add<tk2dUIItem>("invite", root);
-        bonus.daysAmounts = new float[] { 100, 200, 300, 400, 500 };
-        bonus.daysAmountTexts = bonus.daysAmounts.Select(a => Add<TMPro.TextMeshPro>("day", root)).ToArray();
-        bonus.selectionBoxes = bonus.daysAmounts.Select(a => Make("box", root)).ToArray();
-        bonus.friends = bonus.daysAmounts.Select(a => Add<tk2dSprite>("friend", root)).ToArray();
-        foreach (tk2dSprite friend in bonus.friends) friend.SetSprite(bonus.grayFriend);
-        bonus.todayText = Add<TMPro.TextMeshPro>("today", root);
-        bonus.totalText = Add<TMPro.TextMeshPro>("total", root);
-        root.SetActive(true);
-        return bonus;
+        return Object.Instantiate(Prefabs.DailyBonus).GetComponent<BonanzaDailyBonus>();
     }
 
     private static void SignedInWithFriends(bool signedIn, params string[] friends)

@@ -3,39 +3,20 @@ using System.Linq;
 using MelriRia;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class FlyingSackTests : GameTest
 {
-    private readonly List<GameObject> coins = new List<GameObject>();
     private readonly List<string> closings = new List<string>();
-    private readonly AudioClip coinFalls = new AudioClip();
 
-    public FlyingSackTests()
+    private IEnumerable<GameObject> Coins()
     {
-        Host.PutResource("CoinFalls", coinFalls);
+        return Prefabs.made.Where(made => made.name == "Coin");
     }
 
     private BonanzaFlyingSack Fly(long coinAmount)
     {
-        GameObject root = Make("FlyingSack", null, false);
-        BonanzaFlyingSack sack = root.AddComponent<BonanzaFlyingSack>();
-        sack.m_SackObject = Make("sack", root);
-        GameObject body = Make("body", sack.m_SackObject);
-        body.AddComponent<Animator>();
-        body.AddComponent<tk2dUIItem>();
-        sack.scoreTextObj = Add<TextMeshProComponent>("score", root).gameObject;
-        sack.coinPrefab = Host.Prefab("coin", () =>
-        {
-            coins.Add(Make("coin"));
-            return coins.Last();
-        });
-        sack.particlesObj = Add<ParticleSystemComponent>("particles", root).gameObject;
-        sack.particlesObj.GetComponent<ParticleSystem>().Play();
-        sack.sackPath = Add<GoDummyPath>("path", root);
-        sack.sackPath.nodes = new List<Vector3> { new Vector3(0, 0, 0), new Vector3(2000, 0, 0) };
-        sack.m_instructionsScreen = Make("instructions", root);
-        root.SetActive(true);
-
+        BonanzaFlyingSack sack = Object.Instantiate(Prefabs.FlyingSack).GetComponent<BonanzaFlyingSack>();
         IFlyingSackScreen screen = sack;
         screen.setInitialCoinAmount(coinAmount, 10);
         screen.informAboutCoinTargetPosition(new Vector3(500, 800, 0));
@@ -68,13 +49,13 @@ public class FlyingSackTests : GameTest
         Assert.Equal(stop, sack.m_SackObject.transform.position);
         Assert.InRange(sack.scoreTextObj.transform.position.y, stop.y + 10, stop.y + 99);
         Assert.InRange(score.color.a, 0.1f, 0.9f);
-        Assert.InRange(coins.Count, 9, 11);
+        Assert.InRange(Coins().Count(), 9, 11);
         Assert.Empty(closings);
 
         Host.Play(1.3f);
-        Assert.Equal(20, coins.Count);
-        Assert.True(coins.All(coin => coin == null));
-        Assert.Equal(20, SoundManager.sharedManager().GetComponentsInChildren<AudioSource>().Count(s => s.clip == coinFalls));
+        Assert.Equal(20, Coins().Count());
+        Assert.True(Coins().All(coin => coin == null));
+        Assert.Equal(20, SoundManager.sharedManager().GetComponentsInChildren<AudioSource>().Count(s => s.clip == Prefabs.coinFallsSound));
         Assert.Equal(new[] { "500 True" }, closings);
         Assert.True(sack == null);
     }
@@ -89,7 +70,7 @@ public class FlyingSackTests : GameTest
         Host.Play(0.2f);
         Assert.Equal(new[] { "0 False" }, closings);
         Assert.True(first == null);
-        Assert.Empty(coins);
+        Assert.Empty(Coins());
 
         Assert.False(Fly(500).m_instructionsScreen.activeSelf);
     }

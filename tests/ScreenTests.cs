@@ -5,6 +5,7 @@ using ChartboostSDK;
 using MelriRia;
 using UnityEngine;
 using Xunit;
+using static Prefabs;
 using Screen = MelriRia.Screen;
 
 public class ScreenTests : GameTest
@@ -126,14 +127,6 @@ public class ScreenTests : GameTest
     [Fact]
     public void AnAdPauseBlocksInputOnceUntilItEnds()
     {
-        int built = 0;
-        Host.PutResource("Global/InputBlockingScreen", Host.Prefab("InputBlockingScreen", () =>
-        {
-            built++;
-            GameObject go = Make("InputBlockingScreen", null, false);
-            go.AddComponent<Screen>();
-            return go;
-        }));
         ScreenManager.sharedManager();
 
         Chartboost.SimulatePause(true);
@@ -141,7 +134,7 @@ public class ScreenTests : GameTest
         Chartboost.SimulatePause(true);
         Host.Step();
         Screen blocker = UnityEngine.Object.FindObjectOfType<Screen>();
-        Assert.Equal(1, built);
+        Assert.Single(Prefabs.made);
         Assert.Equal(-20, blocker.transform.position.z);
 
         Chartboost.SimulatePause(false);

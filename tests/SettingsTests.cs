@@ -1,58 +1,14 @@
-using System.Collections.Generic;
+using System.Linq;
 using MelriRia;
 using UnityEngine;
 using Xunit;
+using static Prefabs;
 
 public class SettingsTests : GameTest
 {
-    private readonly Dictionary<string, int> built = new Dictionary<string, int>();
-    private readonly AudioClip click = new AudioClip();
-
-    private void Put(string path, System.Func<GameObject> build)
+    private static int Built(string name)
     {
-        built[path] = 0;
-        Host.PutResource(path, Host.Prefab(path, () =>
-        {
-            built[path]++;
-            return build();
-        }));
-    }
-
-    private static tk2dUIItem Button(string name, GameObject root)
-    {
-        tk2dUIItem button = Add<tk2dUIItem>(name, root);
-        Add<tk2dSprite>("sprite", button.gameObject);
-        return button;
-    }
-
-    public SettingsTests()
-    {
-        foreach (string path in new[] { "Lobby/SettingsScreen", "Bonanza/Lobby/SettingsScreen" })
-        {
-            Put(path, () =>
-            {
-                GameObject root = Make("SettingsScreen", null, false);
-                SettingsScreen settings = root.AddComponent<SettingsScreen>();
-                settings.muteButton = Button("mute", root);
-                settings.toggleMuteButton = Button("toggleMute", root);
-                settings.toggleMuteButton.gameObject.AddComponent<tk2dUISoundItem>().clickButtonSound = click;
-                settings.paytableButton = Button("paytable", root);
-                settings.supportButton = Button("support", root);
-                settings.closeButton = Button("close", root);
-                settings.moreCoinsButton = Button("moreCoins", root);
-                settings.FBButtonObject = Button("signOut", root).gameObject;
-                settings.versionLabel = Add<tk2dTextMesh>("version", root);
-                return root;
-            });
-        }
-        Put("Lobby/ContactUsScreen", () =>
-        {
-            GameObject root = Make("ContactUsScreen", null, false);
-            root.AddComponent<ContactUsScreen>().playerIdText = Add<tk2dTextMesh>("playerId", root);
-            return root;
-        });
-        Put("Global/PaytablePage", () => Make("PaytablePage"));
-        Put("Lobby/WebPage", () => Make("WebPage"));
+        return Prefabs.made.Count(made => made.name == name);
     }
 
     private static int SpriteId(tk2dUIItem button, string name)
@@ -83,14 +39,14 @@ public class SettingsTests : GameTest
         settings.toggleMuteButton.Press();
         Assert.False(GameSettingsManager.sharedManager().getMuteSetting());
         Assert.Equal(2, SpriteId(settings.muteButton, "mute_btn") + SpriteId(settings.toggleMuteButton, "btn_setting_sound_on"));
-        Assert.Same(click, tk2dUIAudioManager.Instance.GetComponent<AudioSource>().clip);
+        Assert.Same(Prefabs.clickSound, tk2dUIAudioManager.Instance.GetComponent<AudioSource>().clip);
 
         settings.supportButton.Press();
         ContactUsScreen contactUs = Object.FindObjectOfType<ContactUsScreen>();
         Assert.Equal("tag", contactUs.resourceTag);
         Assert.Equal("p1", contactUs.playerIdText.text);
         settings.paytableButton.Press();
-        Assert.Equal(1, built["Global/PaytablePage"]);
+        Assert.Equal(1, Built("PaytablePage"));
         Assert.Equal(new[] { "contact_us", "paytable" }, AnalyticsManager.sharedManager().events.GetRange(AnalyticsManager.sharedManager().events.Count - 2, 2));
 
         FacebookManager.instance.login(null, null, () => { }, () => { });
@@ -103,7 +59,7 @@ public class SettingsTests : GameTest
         for (int taps = 1; taps <= 11; taps++)
         {
             version.Press();
-            Assert.Equal(taps >= 10 ? 1 : 0, built["Lobby/WebPage"]);
+            Assert.Equal(taps >= 10 ? 1 : 0, Built("WebPage"));
         }
 
         settings.closeButton.Press();
@@ -118,7 +74,7 @@ public class SettingsTests : GameTest
         Make("counter").AddComponent<FPSCounter>();
         SettingsScreen settings = (SettingsScreen)SettingsScreen.CreateLobbySettings("tag", "device", Make("lobby"), new Player("p1", 0, 1));
         Host.Step();
-        Assert.Equal(1, built["Bonanza/Lobby/SettingsScreen"]);
+        Assert.Equal(1, Built("LobbySettingsScreen"));
         Assert.Null(settings.versionLabel.GetComponent<tk2dUIItem>());
     }
 }
