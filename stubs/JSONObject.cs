@@ -17,10 +17,7 @@ public class JSONObject
 
     public bool IsArray { get { return element.ValueKind == JsonValueKind.Array; } }
 
-    public int Count
-    {
-        get { return IsArray ? element.GetArrayLength() : element.ValueKind == JsonValueKind.Object ? System.Linq.Enumerable.Count(element.EnumerateObject()) : 0; }
-    }
+    public int Count { get { return IsArray ? element.GetArrayLength() : 0; } }
 
     public bool HasField(string name)
     {

@@ -66,7 +66,7 @@ namespace UnityEngine
         // The upper bound is left out.
         public static int Range(int min, int max)
         {
-            return max > min ? source.Next(min, max) : min;
+            return source.Next(min, max);
         }
     }
 
