@@ -51,6 +51,9 @@ public class BigWinTests : GameTest
         }
         Assert.Equal(0.9f, smallest, 2);
         Assert.Equal(1f, largest, 2);
+        float beat = screen.m_Title.transform.localScale.x;
+        Host.Step();
+        Assert.NotEqual(beat, screen.m_Title.transform.localScale.x);
         Assert.Equal(0, closed);
 
         screen.m_CloseButton.Press();
