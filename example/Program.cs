@@ -122,7 +122,8 @@ public static class Program
         {
             Host.Play(0.5f);
             int landed = Prefabs.made.Count(c => c.name == "Coin" && !c.activeSelf);
-            Say(go == null ? "screen closed; {1} coins landed" : "sack at {0}; {1} coins landed", go == null ? "" : (object)sack.m_SackObject.transform.position, landed);
+            if (go == null) Say("screen closed; {0} coins landed", landed);
+            else Say("sack at {0}; {1} coins landed", sack.m_SackObject.transform.position, landed);
         }
     }
 
