@@ -91,6 +91,7 @@ public static class Program
         lobby.balanceText = Prefabs.Add<tk2dTextMesh>("balance", lobby.gameObject);
         BonanzaDailyBonus bonus = Object.Instantiate(Prefabs.DailyBonus).GetComponent<BonanzaDailyBonus>();
         bonus.Construct(player, lobby);
+        bonus.Show(() => Say("onScreenClose called"));
         Host.Step();
         int blue = bonus.friends[0].GetSpriteIdByName(bonus.blueFriend);
         Say("days {0}; day {1} selected; {2} friends blue; today {3}, total {4}", string.Join(" ", bonus.daysAmountTexts.Select(t => t.text)),

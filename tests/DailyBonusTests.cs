@@ -29,6 +29,8 @@ public class DailyBonusTests : GameTest
         BonanzaDailyBonus bonus = Build();
         IDailyBonus dailyBonus = bonus;
         dailyBonus.Construct(player, lobby);
+        int closed = 0;
+        dailyBonus.Show(() => closed++);
         Host.Step();
 
         Assert.Equal(new[] { "100", "200", "300", "400", "500" }, bonus.daysAmountTexts.Select(t => t.text));
@@ -50,6 +52,7 @@ public class DailyBonusTests : GameTest
         Assert.Equal(1600, player.getBalance());
         Assert.Equal("1,600", lobby.balanceText.text);
         Assert.True(bonus == null);
+        Assert.Equal(1, closed);
     }
 
     [Fact]

@@ -61,6 +61,19 @@ public class FlyingSackTests : GameTest
     }
 
     [Fact]
+    public void ASackTappedBeforeItSetsOffStaysAndPays()
+    {
+        BonanzaFlyingSack sack = Fly(500);
+        Host.Step();
+        sack.m_SackObject.GetComponentInChildren<tk2dUIItem>().Press();
+        Host.Play(1);
+        Assert.Equal(0, sack.m_SackObject.transform.position.x);
+        Host.Play(1.3f);
+        Assert.Equal(new[] { "500 True" }, closings);
+        Assert.True(sack == null);
+    }
+
+    [Fact]
     public void AMissedSackClosesWithNothingAndTheInstructionsShowOnce()
     {
         BonanzaFlyingSack first = Fly(500);

@@ -32,6 +32,12 @@ public class ScreenTests : GameTest
             s.onFinishSlideIn += () => slidIn = true;
         });
         Screen scale = MakeScreen("scale", s => { s.scalesIn = true; s.transform.localScale = new Vector3(2, 2, 2); });
+        Screen panel = MakeScreen("panel", s =>
+        {
+            s.scalesIn = true;
+            s.objectToAnimate = Make("inner", s.gameObject);
+            s.objectToAnimate.transform.localScale = new Vector3(3, 3, 3);
+        });
 
         Host.Step();
         Assert.Equal(-100, slide.transform.position.y);
@@ -47,6 +53,8 @@ public class ScreenTests : GameTest
         Assert.Equal(new Vector3(0, 0, -20), slide.transform.position);
         Assert.True(slidIn);
         Assert.Equal(new Vector3(2, 2, 2), scale.transform.localScale);
+        Assert.Equal(new Vector3(3, 3, 3), panel.objectToAnimate.transform.localScale);
+        Assert.Equal(new Vector3(1, 1, 1), panel.transform.localScale);
         Assert.Equal(0.6f, slide.fadeLayer.color.a, 3);
     }
 
@@ -95,6 +103,12 @@ public class ScreenTests : GameTest
         Screen next = MakeScreen("next");
         Host.Step();
         Assert.Equal(-20, next.transform.position.z);
+
+        UnityEngine.Object.Destroy(next.gameObject);
+        Host.Step();
+        Screen last = MakeScreen("last");
+        Host.Step();
+        Assert.Equal(-20, last.transform.position.z);
     }
 
     [Fact]

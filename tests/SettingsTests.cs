@@ -21,6 +21,7 @@ public class SettingsTests : GameTest
     public void EverySettingsButtonDoesItsJob()
     {
         GameObject lobby = Make("lobby");
+        lobby.transform.position = new Vector3(100, 50, -5);
         ISettingsScreen created = SettingsScreen.Create("tag", "device", lobby, new Player("p1", 0, 1));
         SettingsScreen settings = (SettingsScreen)created;
         int moreCoins = 0, closed = 0;
@@ -28,7 +29,7 @@ public class SettingsTests : GameTest
         created.OnCloseAction = () => closed++;
         Host.Step();
         Assert.Same(lobby.transform, settings.transform.parent);
-        Assert.Equal(-20, settings.transform.position.z);
+        Assert.Equal(new Vector3(0, 0, -20), settings.transform.position);
         Assert.Equal("Version " + GameConfig.data.APP_VERSION, settings.versionLabel.text);
         Assert.Equal(2, SpriteId(settings.muteButton, "mute_btn") + SpriteId(settings.toggleMuteButton, "btn_setting_sound_on"));
 

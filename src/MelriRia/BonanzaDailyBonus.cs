@@ -235,7 +235,13 @@ namespace MelriRia
 
         void onClose()
         {
-            screen.Close(delegate {});
+            screen.Close(delegate
+                {
+                    if (onScreenClose != null)
+                    {
+                        onScreenClose();
+                    }
+                });
         }
 
         void Update()

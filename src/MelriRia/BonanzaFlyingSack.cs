@@ -75,7 +75,9 @@ namespace MelriRia
 				pressed = true;
 				// Clearing the tween properties stops the sack where it was tapped, so the coins
 				// and the win text start from that spot.
-				sackTween.clearTweenProperties ();
+				if (sackTween != null) {
+					sackTween.clearTweenProperties ();
+				}
 				splashParticles.Stop ();
 				Vector3 position = m_SackObject.gameObject.transform.position;
 				Coroutine c = StartCoroutine ("endSequence", position);
@@ -132,6 +134,11 @@ namespace MelriRia
 		private IEnumerator startMovingRoutine()
 		{
 			yield return new WaitForSeconds(0.2f);
+			// A sack tapped before it sets off stays where it is.
+			if (pressed)
+			{
+				yield break;
+			}
 			// The path nodes are overwritten in place to take the sack's z, so the flight stays
 			// flat at the sack's depth.
 			var path = sackPath.nodes;

@@ -127,9 +127,9 @@ namespace MelriRia
             if (scalesIn)
             {
                 GoTweenConfig tweenConfig = new GoTweenConfig();
-                ScaleTweenProperty movementTween = new ScaleTweenProperty(transform.localScale, false);
-                // The tween runs towards the scale the transform had on entry; the scale is shrunk
-                // to 0.2 only after the tween is built so that target is read first.
+                ScaleTweenProperty movementTween = new ScaleTweenProperty(objectToAnimate.transform.localScale, false);
+                // The tween runs towards the scale the animated object had on entry; the scale is
+                // shrunk to 0.2 only after the tween is built so that target is read first.
                 GoTweenConfig ebounceConfig = tweenConfig.addTweenProperty(movementTween);
 
                 tweenConfig.setEaseType(GoEaseType.ExpoIn);

@@ -54,6 +54,9 @@ namespace MelriRia
         {
             // Set the correct Z pos
 
+            // Screens destroyed without Close (e.g. by a scene change) never told the manager.
+            screens.RemoveAll(s => s == null);
+
             // This for loop will end up with either the lowest found baseZPos 
             float lowestDefinedZpos = baseZPos;
             // Top screens are skipped so they do not push later screens further forward.
@@ -82,7 +85,7 @@ namespace MelriRia
                 LogManager.sharedManager.LogError("too many screens");
                 newScreenZPos = backgroundScreenZPos;
             }
-            screen.transform.localPosition = new Vector3(
+            screen.transform.position = new Vector3(
                 screen.transform.position.x,
                 screen.transform.position.y,
                 newScreenZPos

@@ -51,8 +51,8 @@ namespace MelriRia
             // Construct runs right after instantiation and before Unity calls Start, so res_tag
             // and player are set when buttons are wired.
             script.Construct(resourceRequestTag, device_id, player);
-            // The parent is set after Construct; the Screen's own Start then pushes it with a z
-            // relative to this parent.
+            // The parent is set after Construct; the Screen's own Start then pushes it, keeping its
+            // world x and y.
             screen.transform.parent = parent.transform;
             return script;
         }
