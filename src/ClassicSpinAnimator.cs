@@ -24,7 +24,7 @@ public class ClassicSpinAnimator : MonoBehaviour, ISpinAnimator
         // One chain slot per reel column, all null until chains are built.
         this.reelsChains = new GoTweenChain[numOfColumns];
         this.reelSystem = reelSystem;
-        this.f_isAnimatingSpin = false;
+        this.isAnimatingSpin = false;
     }
 
     public Action onAnimationEnd
@@ -51,7 +51,7 @@ public class ClassicSpinAnimator : MonoBehaviour, ISpinAnimator
         }
     }
 
-    public bool f_isAnimatingSpin
+    public bool isAnimatingSpin
     {
         get
         {
@@ -69,7 +69,7 @@ public class ClassicSpinAnimator : MonoBehaviour, ISpinAnimator
     /// </summary>
     private void animationEnd()
     {
-        this.f_isAnimatingSpin = false;
+        this.isAnimatingSpin = false;
         this.reelSystem.ResetReelsPosition();
         // onAnimationEnd must be assigned before a spin ends, since it is invoked without a null
         // check.

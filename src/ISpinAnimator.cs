@@ -4,6 +4,6 @@ public interface ISpinAnimator
 {
 	Action onAnimationEnd { get; set; }
 	Action<Symbol> onSymbolStoppedOnReel { get; set; }
-	bool f_isAnimatingSpin { get; }
+	bool isAnimatingSpin { get; }
 	void handleInitialresultSetData(ResultSet resultSet);
 }

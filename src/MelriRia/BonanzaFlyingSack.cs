@@ -89,7 +89,7 @@ namespace MelriRia
 
 			SoundManager.sharedManager().playEffect(pressedSound);
 			showWin(coinAmount);
-			float timeToMove = shotCoinsAtBalacne();
+			float timeToMove = shootCoinsAtBalance();
 			// Waits until the last coin lands before closing and reporting the amount to the
 			// caller.
 			yield return new WaitForSeconds(timeToMove);
@@ -97,7 +97,7 @@ namespace MelriRia
 		}
 
 		// Make the coins fly from the center of the sack to the balance
-		private float shotCoinsAtBalacne()
+		private float shootCoinsAtBalance()
 		{
 			const int numberOfCoins = 20;
 			const float durationPerCoin = 0.25f;

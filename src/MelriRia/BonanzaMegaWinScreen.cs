@@ -20,8 +20,8 @@ namespace MelriRia
 		private System.Action onScreenCloseAction;
 
 		private GoTween scaleTween;
-		private GoTween scaleTween1;
-		private GoTween numberTween;
+		private GoTween numberRollUpTween;
+		private GoTween amountTween;
 		
 		private TMPro.TextMeshPro winText;
 		
@@ -81,15 +81,15 @@ namespace MelriRia
 			var floatTweenProperty = new FloatTweenProperty("displayedWinProp", displayedAmountSoFar);
 			goTweenConfig.addTweenProperty(floatTweenProperty);
 			// The count-up runs three times as long as each scale animation.
-			scaleTween1 = new GoTween (this, animationSpeed * 3, goTweenConfig, tween => {
+			numberRollUpTween = new GoTween (this, animationSpeed * 3, goTweenConfig, tween => {
 			});
-			scaleTween1.setOnCompleteHandler(tween2 => {
+			numberRollUpTween.setOnCompleteHandler(tween2 => {
 				canClose = true;
 			});
 
 			scaleTween.setOnCompleteHandler(tween => {
-				numberTween = m_Amount.transform.scaleTo(animationSpeed, 1.0f);
-				Go.addTween(scaleTween1);
+				amountTween = m_Amount.transform.scaleTo(animationSpeed, 1.0f);
+				Go.addTween(numberRollUpTween);
 			});
 			
 		}
@@ -116,15 +116,15 @@ namespace MelriRia
 				if(scaleTween != null && scaleTween.state == GoTweenState.Running){
 					scaleTween.complete();
 				}
-				if(numberTween != null){
-					if(numberTween.state == GoTweenState.Running){
-						numberTween.complete();
+				if(amountTween != null){
+					if(amountTween.state == GoTweenState.Running){
+						amountTween.complete();
 					}
 				}
-				if(scaleTween1 != null){
+				if(numberRollUpTween != null){
 					// Completing the count-up sets canClose, so the next press closes the screen.
-					if(scaleTween1.state == GoTweenState.Running){
-						scaleTween1.complete();
+					if(numberRollUpTween.state == GoTweenState.Running){
+						numberRollUpTween.complete();
 					}
 				}
 			}

@@ -65,16 +65,16 @@ namespace MelriRia
             objectToAnimate = null;
         }
 
-        private bool __isClosing;
+        private bool _isClosing;
         public bool isClosing
         {
             get
             {
-                return __isClosing;
+                return _isClosing;
             }
             private set
             {
-                __isClosing = value;
+                _isClosing = value;
             }
         }
 
@@ -127,10 +127,10 @@ namespace MelriRia
             if (scalesIn)
             {
                 GoTweenConfig tweenConfig = new GoTweenConfig();
-                ScaleTweenProperty movementTween = new ScaleTweenProperty(objectToAnimate.transform.localScale, false);
+                ScaleTweenProperty scaleTween = new ScaleTweenProperty(objectToAnimate.transform.localScale, false);
                 // The tween runs towards the scale the animated object had on entry; the scale is
                 // shrunk to 0.2 only after the tween is built so that target is read first.
-                GoTweenConfig ebounceConfig = tweenConfig.addTweenProperty(movementTween);
+                GoTweenConfig ebounceConfig = tweenConfig.addTweenProperty(scaleTween);
 
                 tweenConfig.setEaseType(GoEaseType.ExpoIn);
                 GoTween tween = new GoTween(objectToAnimate.transform, 0.5f, tweenConfig, delegate(AbstractGoTween obj)
