@@ -38,6 +38,6 @@ public class BonusScoreGenerator
     {
         // Integer Random.Range excludes its upper bound. With denomination 10, min 75 and max 625:
         // ceil(7.5)=8 and 625/10=62, so results run from 80 to 610.
-        return Random.Range(Mathf.CeilToInt((float)m_MinBonusWin / (float)m_LowestBonusDenomination), m_MaxBonusWin / m_LowestBonusDenomination) * m_LowestBonusDenomination;
+        return Random.Range(Mathf.CeilToInt((float)m_MinBonusWin / m_LowestBonusDenomination), m_MaxBonusWin / m_LowestBonusDenomination) * m_LowestBonusDenomination;
     }
 }

@@ -82,8 +82,8 @@ namespace MelriRia
             // -1 iterations loops the ping-pong beat until the object is destroyed.
             loopConfig.iterations = -1;
             bigWinTitleBeat = new GoTweenChain(loopConfig);
-            GoTweenChain tweenChain1 = bigWinTitleBeat.append(m_Title.transform.scaleTo(animationSpeed, 0.9f));
-            GoTweenChain tweenChain2 = bigWinTitleBeat.append(m_Title.transform.scaleTo(animationSpeed, 1f));
+            bigWinTitleBeat.append(m_Title.transform.scaleTo(animationSpeed, 0.9f));
+            bigWinTitleBeat.append(m_Title.transform.scaleTo(animationSpeed, 1f));
             titleTween.setOnCompleteHandler(delegate(AbstractGoTween tween)
             {
                 // The beat starts only once the title reaches its raised position.
@@ -91,13 +91,12 @@ namespace MelriRia
             });
 
             amountTween = m_Amount.transform.localPositionTo(animationSpeed, new Vector3(m_Amount.transform.localPosition.x, m_Amount.transform.localPosition.y + 600, m_Amount.transform.localPosition.z));
-            float endAmount = winAmount;
             GoTweenConfig bigWinNumberRollUp = new GoTweenConfig();
             bigWinNumberRollUp.setEaseType(GoEaseType.Linear);
 
             // Rolls displayedWinProp from its current value (0 at start) to winAmount, taking
             // twice animationSpeed.
-            FloatTweenProperty numberRollUp = new FloatTweenProperty("displayedWinProp", endAmount);
+            FloatTweenProperty numberRollUp = new FloatTweenProperty("displayedWinProp", winAmount);
 
             bigWinNumberRollUp.addTweenProperty(numberRollUp);
 
@@ -125,8 +124,7 @@ namespace MelriRia
         public void Show(System.Action onScreenClose)
         {
             this.onScreenClose = onScreenClose;
-            float wait = winAmount;
-            Coroutine gameCoroutine = StartCoroutine(startTweeningRoutine());
+            StartCoroutine(startTweeningRoutine());
         }
 
         void onClose()

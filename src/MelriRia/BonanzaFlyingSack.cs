@@ -80,7 +80,7 @@ namespace MelriRia
 				}
 				splashParticles.Stop ();
 				Vector3 position = m_SackObject.gameObject.transform.position;
-				Coroutine c = StartCoroutine ("endSequence", position);
+				StartCoroutine ("endSequence", position);
 			}
 		}
 
@@ -109,7 +109,7 @@ namespace MelriRia
 			
 			// The last coin starts after (count - 1) delays and then flies for one duration: 19 *
 			// 0.1 + 0.25 = 2.15 seconds.
-			float timeToMove = ((float)numberOfCoins - 1) * delayPerCoin + durationPerCoin;
+			float timeToMove = (numberOfCoins - 1) * delayPerCoin + durationPerCoin;
 			
 			return timeToMove;
 		}

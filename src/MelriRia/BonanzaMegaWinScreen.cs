@@ -75,10 +75,9 @@ namespace MelriRia
 			yield return new WaitForSeconds(0);
 			scaleTween = m_Title.transform.scaleTo(animationSpeed, 1.0f);
 
-			var displayedAmountSoFar = winAmount;
 			var goTweenConfig = new GoTweenConfig();
 			goTweenConfig.setEaseType(GoEaseType.Linear);
-			var floatTweenProperty = new FloatTweenProperty("displayedWinProp", displayedAmountSoFar);
+			var floatTweenProperty = new FloatTweenProperty("displayedWinProp", winAmount);
 			goTweenConfig.addTweenProperty(floatTweenProperty);
 			// The count-up runs three times as long as each scale animation.
 			numberRollUpTween = new GoTween (this, animationSpeed * 3, goTweenConfig, tween => {
@@ -97,8 +96,7 @@ namespace MelriRia
 		public void Show (System.Action onScreenClose)
 		{
 			onScreenCloseAction = onScreenClose;
-			float winAmountBig = winAmount;
-			Coroutine c = StartCoroutine (startTweeningRoutine ());
+			StartCoroutine (startTweeningRoutine ());
 		}
 
 		private void onClose ()

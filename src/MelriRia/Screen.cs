@@ -130,7 +130,7 @@ namespace MelriRia
                 ScaleTweenProperty scaleTween = new ScaleTweenProperty(objectToAnimate.transform.localScale, false);
                 // The tween runs towards the scale the animated object had on entry; the scale is
                 // shrunk to 0.2 only after the tween is built so that target is read first.
-                GoTweenConfig ebounceConfig = tweenConfig.addTweenProperty(scaleTween);
+                tweenConfig.addTweenProperty(scaleTween);
 
                 tweenConfig.setEaseType(GoEaseType.ExpoIn);
                 GoTween tween = new GoTween(objectToAnimate.transform, 0.5f, tweenConfig, delegate(AbstractGoTween obj)
@@ -169,9 +169,9 @@ namespace MelriRia
 
                 GoTweenConfig tweenConfig = new GoTweenConfig();
                 PositionTweenProperty movementTween = new PositionTweenProperty(slideOutMovement, true, true);
-                GoTweenConfig snConfig = tweenConfig.addTweenProperty(movementTween);
+                tweenConfig.addTweenProperty(movementTween);
 
-                GoTweenConfig sConfig = tweenConfig.setEaseType(slideOutEase);
+                tweenConfig.setEaseType(slideOutEase);
                 GoTween tween = new GoTween(objectToAnimate.transform, 0.5f, tweenConfig, delegate(AbstractGoTween obj)
                 {
                     // Callback runs before onClose and Destroy, so it still sees the screen object
@@ -207,10 +207,10 @@ namespace MelriRia
             System.Action onCompletion)
         {
             GoTweenConfig config = new GoTweenConfig();
-            GoTweenConfig conf0 = config.setEaseType(GoEaseType.SineIn);
+            config.setEaseType(GoEaseType.SineIn);
             // Only alpha changes; the colour channels are kept from the current colour.
             ColorTweenProperty prop = new ColorTweenProperty("color", new Color(target.color.r, target.color.g, target.color.b, newAlpha), false);
-            GoTweenConfig opacityConfig = config.addTweenProperty(prop);
+            config.addTweenProperty(prop);
 
             // simple usage create the GoTween
             GoTween tween = new GoTween(target, duration, config, delegate(AbstractGoTween obj)

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ChartboostSDK;
-using MelriRia;
 
 namespace MelriRia
 {
@@ -102,7 +101,7 @@ namespace MelriRia
             if (inputBlockingScreen == null)
             {
                 GameObject inputBlockPrefab = (GameObject)Resources.Load("Global/InputBlockingScreen");
-                GameObject inputBlockObject = (GameObject)GameObject.Instantiate(inputBlockPrefab);
+                GameObject inputBlockObject = GameObject.Instantiate(inputBlockPrefab);
                 inputBlockingScreen = inputBlockObject.GetComponent<Screen>();
             }
         }
@@ -122,7 +121,7 @@ namespace MelriRia
         /// </summary>
         private void OnScreenClose(Screen screen)
         {
-            bool didRemove = screens.Remove(screen);
+            screens.Remove(screen);
 
             // "screen" is removed from the screens stack
         }

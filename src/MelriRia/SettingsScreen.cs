@@ -37,16 +37,16 @@ namespace MelriRia
         public static ISettingsScreen Create(string resourceRequestTag, string device_id, GameObject parent, IPlayer player)
         {
             // Both factories share one private builder and differ only in prefab path.
-            return Create((string)"Lobby/SettingsScreen", resourceRequestTag, device_id, parent, player);
+            return Create("Lobby/SettingsScreen", resourceRequestTag, device_id, parent, player);
         }
         public static ISettingsScreen CreateLobbySettings(string resourceRequestTag, string device_id, GameObject parent, IPlayer player)
         {
-            return Create((string)"Bonanza/Lobby/SettingsScreen", resourceRequestTag, device_id, parent, player);
+            return Create("Bonanza/Lobby/SettingsScreen", resourceRequestTag, device_id, parent, player);
         }
         private static ISettingsScreen Create(string prefabName, string resourceRequestTag, string device_id, GameObject parent, IPlayer player)
         {
             GameObject prefab = ResourceManager.sharedManager.LoadPrefab(prefabName, resourceRequestTag);
-            GameObject screen = (GameObject)GameObject.Instantiate(prefab);
+            GameObject screen = GameObject.Instantiate(prefab);
             ISettingsScreen script = (ISettingsScreen)screen.GetComponent(typeof(ISettingsScreen));
             // Construct runs right after instantiation and before Unity calls Start, so res_tag
             // and player are set when buttons are wired.
@@ -117,7 +117,7 @@ namespace MelriRia
                 // the rendered text.
                 versionLabel.Commit();
                 tk2dUIItem tmpVersionButton = versionLabel.gameObject.AddComponent<tk2dUIItem>();
-                BoxCollider tmpVersionCollider = versionLabel.gameObject.AddComponent<BoxCollider>();
+                versionLabel.gameObject.AddComponent<BoxCollider>();
                 tmpVersionButton.OnClick += versionCounter;
             }
         }
@@ -179,7 +179,7 @@ namespace MelriRia
         void OpenSupport()
         {
             GameObject contactUsScreenPrefab = ResourceManager.sharedManager.LoadPrefab("Lobby/ContactUsScreen", res_tag);
-            GameObject screen = (GameObject)GameObject.Instantiate(contactUsScreenPrefab);
+            GameObject screen = GameObject.Instantiate(contactUsScreenPrefab);
             MelriRia.ContactUsScreen script = screen.GetComponent<MelriRia.ContactUsScreen>();
             script.resourceTag = res_tag;
             script.setSupportFormData(player);
@@ -190,7 +190,7 @@ namespace MelriRia
         void onPaytable()
         {
             GameObject paytablePrefab = ResourceManager.sharedManager.LoadPrefab("Global/PaytablePage", res_tag);
-            GameObject page = (GameObject)GameObject.Instantiate(paytablePrefab);
+            GameObject.Instantiate(paytablePrefab);
             AnalyticsManager.sharedManager().reportEvent("paytable", null);
         }
 
@@ -250,7 +250,7 @@ namespace MelriRia
             if (totalClicks == 10)
             {
                 GameObject webpage = ResourceManager.sharedManager.LoadPrefab("Lobby/WebPage");
-                GameObject webpageInstance = GameObject.Instantiate(webpage) as GameObject;
+                GameObject.Instantiate(webpage);
             }
         }
 
